@@ -1,0 +1,36 @@
+using System.Configuration;
+using Microsoft.Practices.Unity;
+using Microsoft.Practices.Unity.Configuration;
+
+namespace Silverlight.Web
+{
+    public class SlWebContainer
+    {
+        public static IUnityContainer s_unityContainer;
+
+        private SlWebContainer() { }
+
+        public static void Initiate()
+        {
+            s_unityContainer = new UnityContainer();
+            var section = (UnityConfigurationSection)ConfigurationManager.GetSection("unity");
+            section.Configure(s_unityContainer);
+        }
+
+        public static T Get<T>()
+        {
+            if (s_unityContainer == null)
+                Initiate();
+
+            return s_unityContainer.Resolve<T>();
+        }
+
+        public static T Get<T>(string name)
+        {
+            if (s_unityContainer == null)
+                Initiate();
+
+            return s_unityContainer.Resolve<T>(name);
+        }
+    }
+}
