@@ -1,0 +1,9 @@
+namespace SmartSpace
+{
+    public class User
+    {
+        public string Account { get; set; }
+
+        public string Name { get; set; }
+    }
+}
