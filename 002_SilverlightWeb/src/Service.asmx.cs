@@ -47,8 +47,8 @@ namespace Silverlight.Web
         public SingleResult<User> Authenticate(string account, string password)
         {
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
-            User user = dbService.GetUser(User.Identity.Name);
-            if (user != null)
+            User user = dbService.GetUser(account);
+            if (user != null && user.Password == password)
             {
                 User u = new User();
                 u.Account = user.Account;

@@ -41,6 +41,24 @@ namespace Silverlight.Web.Tests
         }
 
         [Fact]
+        public void SignInGivesTheUserAndCookieUntilSignOut()
+        {
+            XElement user = Call("Authenticate", "<account>zhang</account><password>123456</password>");
+            Assert.Equal("认证成功!", user.Element(Ns + "Message").Value);
+            Assert.Equal(new[] { "张三" }, Names(user));
+            Assert.Equal("zhang", Call("CheckAuthenticated", "").Element(Ns + "Data").Element(Ns + "Account").Value);
+            Call("SignOut", "");
+            Assert.Equal("没有认证!", Call("CheckAuthenticated", "").Element(Ns + "Message").Value);
+        }
+
+        [Fact]
+        public void SignInWithAWrongPasswordFails()
+        {
+            Assert.Equal("没有认证!", Call("Authenticate", "<account>zhang</account><password>admin</password>").Element(Ns + "Message").Value);
+            Assert.Equal("没有认证!", Call("CheckAuthenticated", "").Element(Ns + "Message").Value);
+        }
+
+        [Fact]
         public void GetNavigationsListsTheApplicationsNavigations()
         {
             Assert.Equal(new[] { "首页", "邮件" }, Names(Call("GetNavigations", $"<applicationId>{Office}</applicationId><account>zhang</account>")));

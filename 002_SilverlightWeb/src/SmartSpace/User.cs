@@ -5,5 +5,7 @@ namespace SmartSpace
         public string Account { get; set; }
 
         public string Name { get; set; }
+
+        public string Password { get; set; }
     }
 }
