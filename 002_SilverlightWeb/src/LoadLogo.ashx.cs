@@ -1,4 +1,7 @@
+using System;
 using System.Web;
+using SmartSpace;
+using SmartSpace.Core;
 
 namespace Silverlight.Web
 {
@@ -17,6 +20,11 @@ namespace Silverlight.Web
 
         public void ProcessRequest(HttpContext context)
         {
+            Guid applicationId = new Guid(context.Request.QueryString["id"]);
+            ICoreService dbService = SlWebContainer.Get<ICoreService>();
+            Application m = dbService.GetApplication(applicationId);
+            context.Response.ContentType = "application/octet-stream";
+            context.Response.WriteFile(context.Server.MapPath("~/" + m.Logo));
         }
     }
 }

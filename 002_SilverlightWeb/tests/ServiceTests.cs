@@ -117,5 +117,11 @@ namespace Silverlight.Web.Tests
         {
             AssertServes("LoadTheme.ashx?id=30000000-0000-0000-0000-000000000001", "Packages/Blue.zip");
         }
+
+        [Fact]
+        public void LoadLogoServesTheApplicationsLogo()
+        {
+            AssertServes("LoadLogo.ashx?id=10000000-0000-0000-0000-000000000002", "Packages/Studio.png");
+        }
     }
 }

@@ -3,7 +3,8 @@ using System;
 namespace SmartSpace
 {
     /// <summary>
-    /// An application owned by the user whose account it names; IsDefault marks the owner's default one.
+    /// An application owned by the user whose account it names; IsDefault marks the owner's default one;
+    /// Logo is its logo file's path under the site root.
     /// </summary>
     public class Application
     {
@@ -14,5 +15,7 @@ namespace SmartSpace
         public string Account { get; set; }
 
         public bool IsDefault { get; set; }
+
+        public string Logo { get; set; }
     }
 }

@@ -36,6 +36,11 @@ namespace SmartSpace.Core
             return data.Shortcuts.FindAll(s => s.ApplicationId == applicationId && s.Account == account);
         }
 
+        public Application GetApplication(Guid applicationId)
+        {
+            return data.Applications.Find(a => a.Id == applicationId);
+        }
+
         public List<Application> GetPersonalApplications(string account)
         {
             return data.Applications.FindAll(a => a.Account == account);

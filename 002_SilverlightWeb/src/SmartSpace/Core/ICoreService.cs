@@ -11,6 +11,8 @@ namespace SmartSpace.Core
 
         List<Shortcut> GetUserShortcuts(Guid applicationId, string account);
 
+        Application GetApplication(Guid applicationId);
+
         List<Application> GetPersonalApplications(string account);
 
         Application GetPersonalDefaultApplication(string account);
