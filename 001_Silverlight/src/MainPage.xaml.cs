@@ -31,6 +31,47 @@ namespace Silverlight
             changeEquip(null, null);
         }
 
+        /// <summary>
+        /// The SelectionChanged handler of the seven ComboBoxes: puts on the piece whose ComboBox
+        /// raised it, worn with the effect picked there (无: none). Called with nulls, it puts on
+        /// piece 1 as comboBox1 stands.
+        /// </summary>
+        private void changeEquip(object sender, SelectionChangedEventArgs e)
+        {
+            ComboBox comboBox = (sender as ComboBox) ?? this.comboBox1;
+            this.Spirit.Source = GetImage(String.Format("/Image/Equip/{0}.png", comboBox.Name.Substring("comboBox".Length)));
+            ComboBoxItem item = comboBox.SelectedItem as ComboBoxItem;
+            string effect = item == null ? "无" : (string)item.Content;
+            if (effect == "无")
+            {
+                this.Spirit.Effect = null;
+                return;
+            }
+
+            pixelShader = new PixelShader();
+            pixelShader.UriSource = GetShaderUri(effect + ".ps");
+            switch (effect)
+            {
+                case "ColorKeyAlpha":
+                    this.Spirit.Effect = new ColorKeyAlpha(pixelShader);
+                    break;
+                case "Gray":
+                    Gray gray = new Gray(pixelShader);
+                    gray.Factor = 1.0;
+                    this.Spirit.Effect = gray;
+                    break;
+                case "InvertColor":
+                    this.Spirit.Effect = new InvertColor(pixelShader);
+                    break;
+                case "Relief":
+                    this.Spirit.Effect = new Relief(pixelShader);
+                    break;
+                case "ToonShader":
+                    this.Spirit.Effect = new ToonShader(pixelShader);
+                    break;
+            }
+        }
+
         private System.Windows.Media.Imaging.BitmapSource GetImage(string uri)
         {
             // Paths are relative, so "/Image/Back.jpg" resolves against the application package or
