@@ -75,7 +75,7 @@ namespace Silverlight.Web
         {
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
             User user = dbService.GetUser(account);
-            if (user != null)
+            if (user != null && User.Identity.IsAuthenticated && User.Identity.Name == user.Account)
             {
                 List<Navigation> result = dbService.FindUserNavigations(applicationId, account);
                 return new ListResult<Navigation>(true, "获取成功!", result);
@@ -89,7 +89,7 @@ namespace Silverlight.Web
         {
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
             User user = dbService.GetUser(account);
-            if (user != null)
+            if (user != null && User.Identity.IsAuthenticated && User.Identity.Name == user.Account)
             {
                 List<Shortcut> result = dbService.GetUserShortcuts(applicationId, account);
                 return new ListResult<Shortcut>(true, "获取成功!", result);
@@ -101,6 +101,9 @@ namespace Silverlight.Web
         [WebMethod]
         public ListResult<Application> GetApplications(string account)
         {
+            if (!User.Identity.IsAuthenticated || User.Identity.Name != account)
+                return new ListResult<Application>(false, "没有认证!", null);
+
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
             List<Application> result = dbService.GetPersonalApplications(account);
             return new ListResult<Application>(true, "Success!", result);
@@ -109,6 +112,9 @@ namespace Silverlight.Web
         [WebMethod]
         public SingleResult<Application> GetDefaultApplication(string account)
         {
+            if (!User.Identity.IsAuthenticated || User.Identity.Name != account)
+                return new SingleResult<Application>(false, "没有认证!", null);
+
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
             Application result = dbService.GetPersonalDefaultApplication(account);
             return new SingleResult<Application>(true, "Success!", result);

@@ -13,9 +13,10 @@ namespace Silverlight.Web
 
         public static void Initiate()
         {
-            s_unityContainer = new UnityContainer();
+            var container = new UnityContainer();
             var section = (UnityConfigurationSection)ConfigurationManager.GetSection("unity");
-            section.Configure(s_unityContainer);
+            section.Configure(container);
+            s_unityContainer = container;
         }
 
         public static T Get<T>()

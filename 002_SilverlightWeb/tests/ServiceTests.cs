@@ -61,12 +61,14 @@ namespace Silverlight.Web.Tests
         [Fact]
         public void GetNavigationsListsTheApplicationsNavigations()
         {
+            Call("Authenticate", "<account>zhang</account><password>123456</password>");
             Assert.Equal(new[] { "首页", "邮件" }, Names(Call("GetNavigations", $"<applicationId>{Office}</applicationId><account>zhang</account>")));
         }
 
         [Fact]
         public void GetShortcutsListsTheAccountsShortcutsInTheApplication()
         {
+            Call("Authenticate", "<account>zhang</account><password>123456</password>");
             Assert.Equal(new[] { "日历" }, Names(Call("GetShortcuts", $"<applicationId>{Office}</applicationId><account>zhang</account>")));
         }
 
@@ -84,14 +86,32 @@ namespace Silverlight.Web.Tests
         [Fact]
         public void GetApplicationsListsTheAccountsOwnApplications()
         {
+            Call("Authenticate", "<account>admin</account><password>admin</password>");
             Assert.Equal(new[] { "办公", "工作室" }, Names(Call("GetApplications", "<account>admin</account>")));
+            Call("Authenticate", "<account>zhang</account><password>123456</password>");
             Assert.Empty(Names(Call("GetApplications", "<account>zhang</account>")));
         }
 
         [Fact]
         public void GetDefaultApplicationGivesTheAccountsDefault()
         {
+            Call("Authenticate", "<account>admin</account><password>admin</password>");
             Assert.Equal(Office, Call("GetDefaultApplication", "<account>admin</account>").Element(Ns + "Data").Element(Ns + "Id").Value);
+        }
+
+        [Fact]
+        public void AnAccountsDataIsOnlyGivenToThatAccountSignedIn()
+        {
+            string[] calls = { "GetNavigations", "GetShortcuts", "GetApplications", "GetDefaultApplication" };
+            for (int signedIn = 0; signedIn < 2; signedIn++)
+            {
+                foreach (string method in calls)
+                {
+                    string application = method.Contains("Application") ? "" : $"<applicationId>{Office}</applicationId>";
+                    Assert.Equal("false", Call(method, application + "<account>admin</account>").Element(Ns + "Succeed").Value);
+                }
+                Call("Authenticate", "<account>zhang</account><password>123456</password>");
+            }
         }
 
         [Fact]
