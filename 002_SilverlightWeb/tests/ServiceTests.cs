@@ -28,6 +28,11 @@ namespace Silverlight.Web.Tests
             return XDocument.Parse(response).Descendants(Ns + method + "Result").Single();
         }
 
+        private void SignIn(string account, string password)
+        {
+            Call("Authenticate", $"<account>{account}</account><password>{password}</password>");
+        }
+
         private static string[] Names(XElement result)
         {
             return result.Descendants(Ns + "Name").Select(name => name.Value).ToArray();
@@ -61,14 +66,14 @@ namespace Silverlight.Web.Tests
         [Fact]
         public void GetNavigationsListsTheApplicationsNavigations()
         {
-            Call("Authenticate", "<account>zhang</account><password>123456</password>");
+            SignIn("zhang", "123456");
             Assert.Equal(new[] { "首页", "邮件" }, Names(Call("GetNavigations", $"<applicationId>{Office}</applicationId><account>zhang</account>")));
         }
 
         [Fact]
         public void GetShortcutsListsTheAccountsShortcutsInTheApplication()
         {
-            Call("Authenticate", "<account>zhang</account><password>123456</password>");
+            SignIn("zhang", "123456");
             Assert.Equal(new[] { "日历" }, Names(Call("GetShortcuts", $"<applicationId>{Office}</applicationId><account>zhang</account>")));
         }
 
@@ -86,16 +91,16 @@ namespace Silverlight.Web.Tests
         [Fact]
         public void GetApplicationsListsTheAccountsOwnApplications()
         {
-            Call("Authenticate", "<account>admin</account><password>admin</password>");
+            SignIn("admin", "admin");
             Assert.Equal(new[] { "办公", "工作室" }, Names(Call("GetApplications", "<account>admin</account>")));
-            Call("Authenticate", "<account>zhang</account><password>123456</password>");
+            SignIn("zhang", "123456");
             Assert.Empty(Names(Call("GetApplications", "<account>zhang</account>")));
         }
 
         [Fact]
         public void GetDefaultApplicationGivesTheAccountsDefault()
         {
-            Call("Authenticate", "<account>admin</account><password>admin</password>");
+            SignIn("admin", "admin");
             Assert.Equal(Office, Call("GetDefaultApplication", "<account>admin</account>").Element(Ns + "Data").Element(Ns + "Id").Value);
         }
 
@@ -110,7 +115,7 @@ namespace Silverlight.Web.Tests
                     string application = method.Contains("Application") ? "" : $"<applicationId>{Office}</applicationId>";
                     Assert.Equal("false", Call(method, application + "<account>admin</account>").Element(Ns + "Succeed").Value);
                 }
-                Call("Authenticate", "<account>zhang</account><password>123456</password>");
+                SignIn("zhang", "123456");
             }
         }
 
