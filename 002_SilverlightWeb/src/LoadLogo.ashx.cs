@@ -22,9 +22,9 @@ namespace Silverlight.Web
         {
             Guid applicationId = new Guid(context.Request.QueryString["id"]);
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
-            Application m = dbService.GetApplication(applicationId);
+            Application application = dbService.GetApplication(applicationId);
             context.Response.ContentType = "application/octet-stream";
-            context.Response.WriteFile(context.Server.MapPath("~/" + m.Logo));
+            context.Response.WriteFile(context.Server.MapPath("~/" + application.Logo));
         }
     }
 }

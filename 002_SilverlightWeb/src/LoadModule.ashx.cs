@@ -22,9 +22,9 @@ namespace Silverlight.Web
         {
             Guid moduleId = new Guid(context.Request.QueryString["id"]);
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
-            Module m = dbService.GetModule(moduleId);
+            Module module = dbService.GetModule(moduleId);
             context.Response.ContentType = "application/octet-stream";
-            context.Response.WriteFile(context.Server.MapPath("~/" + m.Package));
+            context.Response.WriteFile(context.Server.MapPath("~/" + module.Package));
         }
     }
 }

@@ -22,9 +22,9 @@ namespace Silverlight.Web
         {
             Guid themeId = new Guid(context.Request.QueryString["id"]);
             ICoreService dbService = SlWebContainer.Get<ICoreService>();
-            Theme m = dbService.GetTheme(themeId);
+            Theme theme = dbService.GetTheme(themeId);
             context.Response.ContentType = "application/octet-stream";
-            context.Response.WriteFile(context.Server.MapPath("~/" + m.Package));
+            context.Response.WriteFile(context.Server.MapPath("~/" + theme.Package));
         }
     }
 }
