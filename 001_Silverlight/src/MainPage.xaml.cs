@@ -76,7 +76,7 @@ namespace Silverlight
         {
             // Paths are relative, so "/Image/Back.jpg" resolves against the application package or
             // its hosting site.
-            return new System.Windows.Media.Imaging.BitmapImage(new System.Uri(String.Format("{0}", uri), UriKind.Relative));
+            return new System.Windows.Media.Imaging.BitmapImage(new System.Uri(uri, UriKind.Relative));
         }
 
         private void UserControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
